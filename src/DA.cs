@@ -37,18 +37,16 @@ public class DA : MonoBehaviour
         startTime1 = (_limit ) *14f-10f;
         endTime1 = (_limit )*14f-5f;
 
-        // Uses Time.time, not _timer, so it includes time since startup, including time spent
-        // while timeScale was zero.
-        if (Time.time >= startTime && Time.time <= endTime)
+        if (_timer >= startTime && _timer <= endTime)
         {
-            float ratio = (Time.time - startTime) / (endTime - startTime);
+            float ratio = (_timer - startTime) / (endTime - startTime);
             float currentExposure = Mathf.Lerp(startExposure, endExposure, ratio);
             material.SetFloat("_Exposure", currentExposure);
         }
 
-        if (Time.time >= startTime1 && Time.time <=endTime1)
+        if (_timer >= startTime1 && _timer <=endTime1)
         {
-            float ratio = (Time.time - startTime1) /(endTime1-startTime1);
+            float ratio = (_timer - startTime1) /(endTime1-startTime1);
             float currentExposure = Mathf.Lerp(endExposure,startExposure,ratio);
             material.SetFloat("_Exposure", currentExposure);
         }

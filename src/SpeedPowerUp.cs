@@ -17,8 +17,8 @@ public class SpeedPowerUp : MonoBehaviour
             
             StartCoroutine(CountdownAndRevert(duration, other.gameObject));
             
-            // Destroying this object also stops its coroutines, so the revert below never runs.
-            Destroy(gameObject);
+            // Kept alive, its collider off, until the coroutine below has reverted the velocity.
+            GetComponent<Collider>().enabled = false;
         }
     }
 
@@ -26,5 +26,6 @@ public class SpeedPowerUp : MonoBehaviour
     {
         yield return new WaitForSeconds(time);
         go.GetComponent<Rigidbody>().velocity/=speedBoost;
+        Destroy(gameObject);
     }
 }
