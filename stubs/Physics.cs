@@ -14,13 +14,32 @@ public class Collider : Component
     public Bounds bounds => new Bounds(transform.position + center, size);
 
     internal virtual bool Touches(Bounds box) => bounds.Intersects(box);
+
+    // The normal of this box's face nearest to the box, pointing towards it
+    internal virtual Vector3 Normal(Bounds box)
+    {
+        float least = float.MaxValue;
+        var normal = new Vector3();
+        for (int i = 0; i < 3; i++)
+        {
+            float below = box.max[i] - bounds.min[i], above = bounds.max[i] - box.min[i], side = below < above ? -1 : 1;
+            if (Math.Min(below, above) < least)
+            {
+                least = Math.Min(below, above);
+                normal = new Vector3(i == 0 ? side : 0, i == 1 ? side : 0, i == 2 ? side : 0);
+            }
+        }
+        return normal;
+    }
 }
 
-// Touches what reaches below the surface of its terrain, within its box
+// Touches what reaches below the surface of its terrain, within its box; its normal is up
 public class TerrainCollider : Collider
 {
     internal override bool Touches(Bounds box) =>
         base.Touches(box) && box.min.y <= GetComponent<Terrain>().SampleHeight(box.center) + transform.position.y;
+
+    internal override Vector3 Normal(Bounds box) => Vector3.up;
 }
 
 public class CharacterController : Collider
@@ -38,20 +57,7 @@ public class CharacterController : Collider
         moving = true;
         foreach (var other in Engine.Colliders().Where(c => c != this && !c.isTrigger && c.Touches(bounds)).ToList())
         {
-            // The normal is the terrain's up, or that of the other box's face nearest to the controller
-            Bounds a = bounds, b = other.bounds;
-            float least = float.MaxValue;
-            var normal = Vector3.up;
-            for (int i = 0; i < 3 && !(other is TerrainCollider); i++)
-            {
-                float below = a.max[i] - b.min[i], above = b.max[i] - a.min[i], side = below < above ? -1 : 1;
-                if (Math.Min(below, above) < least)
-                {
-                    least = Math.Min(below, above);
-                    normal = new Vector3(i == 0 ? side : 0, i == 1 ? side : 0, i == 2 ? side : 0);
-                }
-            }
-            gameObject.Send("OnControllerColliderHit", new ControllerColliderHit { normal = normal });
+            gameObject.Send("OnControllerColliderHit", new ControllerColliderHit { normal = other.Normal(bounds) });
         }
         moving = false;
     }
@@ -96,10 +102,11 @@ public static class Physics
         hitInfo = new RaycastHit();
         foreach (var c in Engine.Colliders().Where(c => !c.bounds.Contains(ray.origin)))
         {
+            Bounds box = c.bounds;
             float enter = 0, exit = maxDistance;
             for (int i = 0; i < 3; i++)
             {
-                float o = ray.origin[i], d = ray.direction[i], lo = c.bounds.min[i], hi = c.bounds.max[i];
+                float o = ray.origin[i], d = ray.direction[i], lo = box.min[i], hi = box.max[i];
                 if (Math.Abs(d) < 1e-6f)
                 {
                     exit = o < lo || o > hi ? -1 : exit;
