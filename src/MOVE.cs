@@ -55,8 +55,8 @@ public class MOVE : MonoBehaviour
 
     private void OnControllerColliderHit(ControllerColliderHit hit)
     {
-        // Only surfaces facing the same way as forward trigger the push back.
-        if (Vector3.Dot(hit.normal, transform.forward) > 0f)
+        // Only surfaces met head-on, facing against forward, trigger the push back.
+        if (Vector3.Dot(hit.normal, transform.forward) < 0f)
         {
             if (collisionTimer <= 0f)
             {
