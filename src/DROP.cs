@@ -10,13 +10,13 @@ public class DROP : MonoBehaviour
     {
         if (collision.gameObject.tag == "Respawn")
         {
-            PICKUP dequeComponent = GetComponent<PICKUP>();
+            PICKUP pickupComponent = GetComponent<PICKUP>();
             collisionSound.Play();
-            if (dequeComponent.pickup != null)
+            if (pickupComponent.pickup != null)
             {
                 // Drop re-enables the item's collider so it can be picked up again.
-                dequeComponent.pickup.GetComponent<LOLLY>().Drop();
-                dequeComponent.pickup = null;
+                pickupComponent.pickup.GetComponent<LOLLY>().Drop();
+                pickupComponent.pickup = null;
                 GameObject player = GameObject.FindWithTag("Player");
                 MOVE move = player.GetComponent<MOVE>();
                 // All three flags are cleared because MOVE picks its speed from whichever is set.

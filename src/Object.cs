@@ -28,9 +28,9 @@ public class Object : MonoBehaviour
 
     void Spawn()
     {
-        GameObject[] terrainA = GameObject.FindGameObjectsWithTag(terrainTag);
+        GameObject[] terrains = GameObject.FindGameObjectsWithTag(terrainTag);
         // The chosen terrain is never used; the height comes from Terrain.activeTerrain.
-        GameObject terrain = terrainA[Random.Range(0, terrainA.Length)];
+        GameObject terrain = terrains[Random.Range(0, terrains.Length)];
         
       
          float x = Random.Range(minX, maxX);
