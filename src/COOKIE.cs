@@ -75,7 +75,6 @@ public class COOKIE : MonoBehaviour
 
         // Calculate the position of the GUI label.
         float screenWidth = Screen.width;
-        float screenHeight = Screen.height;
         float labelWidth = 200;
         float labelHeight = 50;
         // Right-aligns a 200px box with a 10px margin, e.g. 1920 wide gives x = 1710.

@@ -126,5 +126,5 @@ public struct Rect
 
 public static class Screen
 {
-    public static int width = 1920, height = 1080;
+    public static int width = 1920;
 }
